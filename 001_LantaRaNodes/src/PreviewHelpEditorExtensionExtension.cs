@@ -1,4 +1,4 @@
-using Infrastructure.Composite;
+using Thermo.Discoverer.Infrastructure.Composite;
 using Thermo.Discoverer.Infrastructure.Interface.Services;
 using Thermo.Discoverer.Infrastructure.Interface.UI;
 using Thermo.Magellan.Processing.Parameters;

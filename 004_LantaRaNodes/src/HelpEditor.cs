@@ -42,6 +42,11 @@ namespace LantaRa.Nodes
 				try
 				{
 					// Open the help file with the default PDF viewer software for this machine
+					// (Mono's shell execute never reaches the desktop's opener, seen here, so on
+					// Unix the guide is handed to xdg-open).
+					if (Environment.OSVersion.Platform == PlatformID.Unix)
+						Process.Start("xdg-open", "\"JALVEVO Proteome Discoverer Byonic Nodes Guide Spring 2025.pdf\"");
+					else
                     Process.Start("JALVEVO Proteome Discoverer Byonic Nodes Guide Spring 2025.pdf");
 				}
 				catch

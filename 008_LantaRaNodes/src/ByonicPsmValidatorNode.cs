@@ -1,11 +1,7 @@
 using System;
 using Thermo.Magellan.BL.Data;
-using Thermo.Magellan.BL.Data.AccessDataPartial;
 using Thermo.Magellan.BL.Data.Constants;
-using Thermo.Magellan.BL.Data.Datasets;
-using Thermo.Magellan.BL.Data.Matching;
 using Thermo.Magellan.BL.Processing;
-using Thermo.Magellan.BL.Processing.DataPrivate;
 using Thermo.Magellan.BL.Processing.Interfaces;
 using Thermo.Magellan.MassSpec;
 using Thermo.Magellan.Utilities;
@@ -26,7 +22,7 @@ namespace LantaRa.Nodes
     [PublisherInformation(Publisher = "Northwind Bio Inc.")]
     [LegalInformation(
         LicenseType = StandardLicenseTypes.UserLicense,
-        LegalNotice = "Copyright © 2011-2018 Northwind Bio Inc.\r\nJALVEVO-Byonic PSM Validator node version "+Version.Current.Number,
+        LegalNotice = "Copyright © 2011-2018 Northwind Bio Inc.\r\nJALVEVO-Byonic PSM Validator node version "+VersionInfo.Version,
         LicenseText = "Please see the end user software license agreement at http://www.northwind-bio.example/products/license-byonic-preview/"
     )]
     public class ByonicPsmValidatorNode : ProcessingNode

@@ -12,7 +12,6 @@ using Thermo.Magellan.PeptideIdentificationNodes;
 using Thermo.Magellan.Processing.Parameters;
 using Thermo.Magellan.Processing.Parameters.Attributes;
 using Thermo.Magellan.Processing.Workflows;
-using Thermo.Magellan.Processing.Workflows.Legal;
 using Thermo.Magellan.Utilities;
 using ConnectionPointDataContractAttribute = Thermo.Magellan.BL.Processing.Interfaces.ConnectionPointDataContractAttribute;
 using System.Collections;
@@ -49,7 +48,7 @@ namespace LantaRa.Nodes
         private const string ErrorMessageStandaloneNotFound = "ERROR: Standalone Preview not found. Please install standalone Preview (download from http://www.vendor.example)";
 
         // General.
-        [MultilineStringParameter(Category = "0. Help", DisplayName = "Help", Description = "Show the Getting Started Guide", DefaultValue = "Click here (on ... button) for help", FileExtension = "", FileExtensionDescription = "", IntendedPurpose = "UserDefined", EditorGuid = "95802214-6A6B-4F7E-A719-544A5A1D6539", ValueRequired = false, Position = 2, IsHidden = false)]
+        [MultilineStringParameter(Category = "0. Help", DisplayName = "Help", Description = "Show the Getting Started Guide", DefaultValue = "Click here (on ... button) for help", FileExtension = "", FileExtensionDescription = "", IntendedPurpose = "UserDefined", EditorGuid = "3286A178-F9F9-42AD-9AE4-147114DBC29A", ValueRequired = false, Position = 2, IsHidden = false)]
         public MultilineStringParameter Help;
 
         [FastaFileParameter(Category = "1. Input Data", DisplayName = "Protein database", Description =
@@ -634,6 +633,9 @@ namespace LantaRa.Nodes
                 {
                     
                 } 
+                // The timed wait can return before the last output lines are handled; this wait
+                // lets them all be relayed before the results are reported.
+                process.WaitForExit();
             }
             catch (Exception)
             {

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace IWshRuntimeLibrary
 {
-   public class WshShell
+   internal class WshShell
    {
       public object CreateShortcut(string pathLink)
       {

@@ -6,9 +6,7 @@ using System.Linq;
 using System.Text;
 using Thermo.Magellan.MassSpec;
 using Thermo.Magellan.BL.Processing.Interfaces;
-using Thermo.Magellan.Processing.Nodes;
 using Thermo.Magellan.Processing.Parameters;
-using Thermo.Magellan.Processing.Parameters.Custom;
 using Thermo.Magellan.Services.Interfaces;
 using System.IO.Compression;
 

@@ -20,7 +20,7 @@ namespace LantaRa.Nodes
                 foreach (var argument in arguments)
                     argumentString.Append(StringUtils.SurroundWithDoubleQuotes(argument) + " ");
 
-            var startInfo = new ProcessStartInfo(StringUtils.SurroundWithDoubleQuotes(exe), argumentString.ToString());
+            var startInfo = new ProcessStartInfo(exe, argumentString.ToString());
 
             // Shell execution must be off for stream redirection to work.
             startInfo.UseShellExecute = false;
@@ -46,7 +46,7 @@ namespace LantaRa.Nodes
                 foreach (var argument in arguments)
                     argumentString.Append(StringUtils.SurroundWithDoubleQuotes(argument) + " ");
 
-            var startInfo = new ProcessStartInfo(StringUtils.SurroundWithDoubleQuotes(exe), argumentString.ToString());
+            var startInfo = new ProcessStartInfo(exe, argumentString.ToString());
 
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardInput = false;
