@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Unimod;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     /// <summary>
     /// Shared contract for modification-selection screens, letting callers check completeness,

@@ -1,4 +1,4 @@
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     partial class MirroredUIAndTextBox 
     {

@@ -4,9 +4,10 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using LantaRa.ModificationUi.Common;
 using Unimod;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     public partial class MirroredUIAndTextBox : UserControl
     {

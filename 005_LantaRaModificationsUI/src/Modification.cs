@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     /// <summary>
     /// Status scales the base mass and prefixes the name: Inverted gives ×-1 and "(De)", Di gives

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     class Monosaccharide
     {

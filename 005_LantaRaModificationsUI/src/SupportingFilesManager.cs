@@ -2,7 +2,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     /// <summary>
     /// Every path is built from the folder of the executing assembly. Whether the file exists is

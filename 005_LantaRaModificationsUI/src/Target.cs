@@ -1,7 +1,8 @@
 using System.Collections.Generic;
+using LantaRa.ModificationUi.Common;
 using Unimod;
 
-namespace LantaRa.ModificationsUI
+namespace LantaRa.ModificationUi
 {
     /// <summary>
     /// An immutable pairing of a position type with an amino acid.

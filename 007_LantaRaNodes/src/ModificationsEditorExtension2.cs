@@ -1,4 +1,5 @@
-using Thermo.Magellan.BL.Data;
+using Thermo.Discoverer.Infrastructure.Composite;
+using Thermo.Magellan.Processing.Parameters;
 using Thermo.Discoverer.Infrastructure.Interface.UI;
 using Thermo.Discoverer.Infrastructure.Interface.Services;
 

@@ -1,10 +1,7 @@
 using System;
-using Thermo.Magellan.BL.Data;
 using Thermo.Magellan.BL.Data.Constants;
 using Thermo.Magellan.BL.Processing;
 using Thermo.Magellan.BL.Processing.Interfaces;
-using Thermo.Magellan.MassSpec;
-using Thermo.Magellan.Utilities;
 
 namespace LantaRa.Nodes
 {

@@ -13,16 +13,16 @@ namespace Unimod {
         Anywhere,
         
         [System.Xml.Serialization.XmlEnumAttribute("Any N-term")]
-        AnyNterm,
+        AnyNTerm,
         
         [System.Xml.Serialization.XmlEnumAttribute("Any C-term")]
-        AnyCterm,
+        AnyCTerm,
         
         [System.Xml.Serialization.XmlEnumAttribute("Protein N-term")]
-        ProteinNterm,
+        ProteinNTerm,
         
         [System.Xml.Serialization.XmlEnumAttribute("Protein C-term")]
-        ProteinCterm,
+        ProteinCTerm,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
@@ -108,5 +108,94 @@ namespace Unimod {
         
         [System.Xml.Serialization.XmlEnumAttribute("AA substitution")]
         AAsubstitution,
+        
+        SiteCarrying,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.unimod.org/xmlns/schema/unimod_2")]
+    [System.Xml.Serialization.XmlRootAttribute("unimod", Namespace="http://www.unimod.org/xmlns/schema/unimod_2", IsNullable=false)]
+    public partial class unimod_t {
+        
+        private static System.Xml.Serialization.XmlSerializer serializer;
+        
+        public unimod_t() {
+            this.modifications = new System.Collections.Generic.List<mod_t>();
+        }
+        
+        [System.Xml.Serialization.XmlArrayItemAttribute("mod", IsNullable=false)]
+        public System.Collections.Generic.List<mod_t> modifications { get; set; }
+        
+        private static System.Xml.Serialization.XmlSerializer Serializer {
+            get {
+                if ((serializer == null)) {
+                    serializer = new System.Xml.Serialization.XmlSerializer(typeof(unimod_t));
+                }
+                return serializer;
+            }
+        }
+        
+        public virtual string Serialize() {
+            System.IO.StringWriter writer = new System.IO.StringWriter();
+            Serializer.Serialize(writer, this);
+            return writer.ToString();
+        }
+        
+        public static bool Deserialize(string input, out unimod_t obj) {
+            obj = default(unimod_t);
+            try {
+                obj = ((unimod_t)(Serializer.Deserialize(new System.IO.StringReader(input))));
+                return true;
+            }
+            catch (System.Exception) {
+                return false;
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.unimod.org/xmlns/schema/unimod_2")]
+    public partial class mod_t {
+        
+        public mod_t() {
+            this.specificity = new System.Collections.Generic.List<specificity_t>();
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("specificity")]
+        public System.Collections.Generic.List<specificity_t> specificity { get; set; }
+        
+        public composition_t delta { get; set; }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string title { get; set; }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.unimod.org/xmlns/schema/unimod_2")]
+    public partial class composition_t {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double mono_mass { get; set; }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool mono_massSpecified { get; set; }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.unimod.org/xmlns/schema/unimod_2")]
+    public partial class specificity_t {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string site { get; set; }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public position_t position { get; set; }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public classification_t classification { get; set; }
     }
 }
