@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using LantaRa.Example;
 using LantaRa.Nodes;
+using Thermo.Discoverer.Infrastructure.Composite;
 using Thermo.Magellan.BL.Data.Constants;
 using Thermo.Magellan.BL.Processing;
 using Thermo.Magellan.BL.Processing.Interfaces;
+using Thermo.Magellan.Processing.Parameters.Attributes;
 using Xunit;
 
 namespace LantaRa.Tests
@@ -39,7 +43,10 @@ namespace LantaRa.Tests
             try
             {
                 Environment.SetEnvironmentVariable("PATH", fakeOpenerFolder + ":" + path);
-                Assert.Equal("Click here", Program.EditParameter(typeof(PreviewHelpEditorExtensionExtension), "Click here"));
+                // The Preview node's Help parameter opens the extension registered under its EditorGuid.
+                var editorGuid = typeof(PreviewNode).GetField("Help").GetCustomAttribute<MultilineStringParameterAttribute>().EditorGuid;
+                var previewHelp = typeof(PreviewNode).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ApplicationExtensionAttribute>()?.Id == editorGuid);
+                Assert.Equal("Click here", Program.EditParameter(previewHelp, "Click here"));
                 Program.EditParameter(typeof(ByonicHelpEditorExtensionExtension), "Click here");
                 for (var i = 0; i < 50 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 2); i++)
                     Thread.Sleep(100);
