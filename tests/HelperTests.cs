@@ -23,6 +23,7 @@ namespace LantaRa.Tests
             written.Set("OutputFolder", "C:\\data\\run 1");
             written.Set("mod_text", "Oxidation / +15.994915 @ M | common2\r\nPhospho @ S");
             written.Set("Missing", null);
+            written.Set("PeakFilter", "top=10");
             written.WriteToJavaStylePropertiesFile(file);
 
             Assert.Contains("OutputFolder=C\\:\\\\data\\\\run 1", File.ReadAllLines(file));
@@ -33,6 +34,7 @@ namespace LantaRa.Tests
             Assert.Equal("C:\\data\\run 1", read.Get("OutputFolder"));
             Assert.Equal("Oxidation / +15.994915 @ M | common2\nPhospho @ S", read.Get("mod_text"));
             Assert.Equal("", read.Get("Missing"));
+            Assert.Equal("top=10", read.Get("PeakFilter"));
             Assert.Equal("", read.Get("NeverSet"));
             Assert.Equal(ByonicParameterSet.common_max, new ByonicParameterSet().Get(ByonicParameterSet.COMMON_MAX));
         }
@@ -57,7 +59,8 @@ namespace LantaRa.Tests
             Assert.Throws<ArgumentException>(() => MachineTypeUtils.Validate(MachineType.ThermoHeaders, new Version(4, 0)));
             MachineTypeUtils.Validate(MachineType.ThermoHeaders, new Version(4, 1));
 
-            Assert.Equal("HCD", MachineTypeUtils.DescriptionFromInt(1));
+            Assert.Equal("CID low energy", MachineTypeUtils.DescriptionFromInt(int.Parse(MachineTypeUtils.IdByByonicVersion(MachineType.CID, new Version(3, 5)))));
+            Assert.Equal("HCD", MachineTypeUtils.DescriptionFromInt(2));
             Assert.Equal("CID low energy", MachineTypeUtils.DescriptionFromInt(0));
             Assert.Equal("Both: CID & ETD", MachineTypeUtils.DescriptionFromString("frag:cid, frag:etd"));
             Assert.Throws<ArgumentException>(() => MachineTypeUtils.DescriptionFromString("frag:cid,frag:etd"));
@@ -130,6 +133,7 @@ namespace LantaRa.Tests
                 SqliteUtils.AttachDatabase(connection, TempFile("other.db"), "other \"db\"");
                 SqliteUtils.ExecuteSQLiteNonQuery(connection, "create table \"other \"\"db\"\"\".Notes (Text text)");
                 Assert.True(SqliteUtils.IsColumnInTable(connection, "Notes", "Text"));
+                SqliteUtils.ExecuteSQLiteNonQuery(connection, "drop table Notes");
 
                 using (var select = new System.Data.SQLite.SQLiteCommand("select Peaks from Spectra", connection))
                 using (var reader = select.ExecuteReader())

@@ -126,6 +126,7 @@ namespace LantaRa.Tests
             IOUtils.SeparateTextAndModifications("  only text [[[[[ not config  ", out text, out modifications);
             Assert.Equal("only text [[[[[ not config", text);
             Assert.Null(modifications);
+            Assert.Throws<ArgumentException>(() => IOUtils.SeparateTextAndModifications("text[[[[[not a config]]]]]", out text, out modifications));
         }
 
         [Fact]

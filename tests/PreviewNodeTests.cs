@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using LantaRa.Example;
 using LantaRa.Nodes;
 using Thermo.Magellan.Core.Exceptions;
@@ -49,7 +51,9 @@ namespace LantaRa.Tests
             node.Enzyme.SetValueFromString("Trypsin (Semi(C-Term))");
             var output = new StringWriter();
             var console = Console.Out;
+            var culture = Thread.CurrentThread.CurrentCulture;
             Console.SetOut(output);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 node.SpectraSentForSearch(null, Spectra((MSOrderType.Ms2, PolarityType.Positive, 500.1), (MSOrderType.Ms, PolarityType.Positive, 900.2), (MSOrderType.Ms2, PolarityType.Positive, 600.3)));
@@ -59,6 +63,7 @@ namespace LantaRa.Tests
             finally
             {
                 Console.SetOut(console);
+                Thread.CurrentThread.CurrentCulture = culture;
             }
 
             var workingDirectory = resultBase + ".prv[2]";
@@ -66,6 +71,7 @@ namespace LantaRa.Tests
             Assert.Equal(new[] { "TITLE=1", "TITLE=2", "TITLE=3" }, mgf.Where(l => l.StartsWith("TITLE=")));
             Assert.Equal(new[] { "PEPMASS=500.1", "PEPMASS=600.3", "PEPMASS=800.5" }, mgf.Where(l => l.StartsWith("PEPMASS=")));
             Assert.Contains("RTINSECONDS=750", mgf);
+            Assert.Contains("175.119 1000", mgf);
 
             var parameters = new ParameterSet();
             parameters.ReadFromJavaStylePropertiesFile(Path.Combine(workingDirectory, "study.prv"));

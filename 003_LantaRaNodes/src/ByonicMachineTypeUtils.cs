@@ -30,14 +30,14 @@ namespace LantaRa.Nodes
         };
 
         /// <summary>
-        /// Codes 1 and 2 both give HCD, and any unknown code gives CID, so this mapping does not
-        /// reverse ConvertToInt for code 1.
+        /// The reverse of ConvertToInt; any unknown code gives CID.
         /// </summary>
         private static ByonicMachineType ConvertFromInt(int machineType)
         {
             switch (machineType)
             {
                 case 1:
+                    return ByonicMachineType.CID;
                 case 2:
                     return ByonicMachineType.HCD;
                 case 3:

@@ -49,6 +49,7 @@ namespace LantaRa.Nodes
                 {
                     value = form.GetText();
                 }
+                form.Dispose();
             }
             return base.EditValue(context, provider, value);
         }

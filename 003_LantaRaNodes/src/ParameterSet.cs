@@ -34,7 +34,7 @@ namespace LantaRa.Nodes
             using (StreamReader sr = new StreamReader(filename))
             {
                 string nextLine;
-                // Lines that are neither '#' comments nor a single key=value pair are dropped
+                // Lines that are neither '#' comments nor a key=value pair are dropped
                 // without error. Those lines are not written back.
                 while ((nextLine = sr.ReadLine()) != null)
                 {
@@ -46,13 +46,14 @@ namespace LantaRa.Nodes
                     }
 
                     // get parameter name and value
-                    string[] splitStrings = nextLine.Split(new []{'='});
-                    // A value that contains '=' gives three or more parts, so the whole line is
-                    // skipped. Keys keep their surrounding spaces.
+                    string[] splitStrings = nextLine.Split(new []{'='}, 2);
+                    // Only the first '=' separates, so a value may contain '='. Keys keep their
+                    // surrounding spaces.
                     if (splitStrings.Length == 2)
                     {
                         // remember to unescape special characters like \n and \:
-                        _parametersDictionary.Add(splitStrings[0], UnescapeSpecialChars(splitStrings[1]));
+                        // A repeated key keeps its last value, as in Java properties files.
+                        _parametersDictionary[splitStrings[0]] = UnescapeSpecialChars(splitStrings[1]);
                         continue;
                     }
                 }
@@ -133,11 +134,10 @@ namespace LantaRa.Nodes
 
             for (int pos = 0; pos < str.Length; pos++)
             {
-                if (str[pos] == '\\')
+                if (str[pos] == '\\' && pos + 1 < str.Length)
                 {
                     // The backslash is skipped and the next character is kept as written. A
-                    // trailing backslash makes this index go past the end and throws
-                    // IndexOutOfRangeException.
+                    // trailing backslash has no next character and is kept as it is.
                     pos++;
                     // covert strings "\n" to newline char; otherwise just drop the backslash
                     // and append the next character

@@ -44,6 +44,7 @@ namespace LantaRa.Nodes
                 {
                     value = form.PeakFilteringText;
                 }
+                form.Dispose();
             }
             return base.EditValue(context, provider, value);
         }

@@ -21,7 +21,8 @@ namespace LantaRa.ModificationsUI
             if (!string.IsNullOrEmpty(config))
             {
                 unimod_t unimod;
-                unimod_t.Deserialize(config, out unimod); // ignore success/failure
+                if (!unimod_t.Deserialize(config, out unimod))
+                    throw new System.ArgumentException("The modification config could not be read: " + config);
                 modifications = unimod.modifications;
             }
             else

@@ -89,6 +89,7 @@ namespace LantaRa.ModificationUi
                     modsContainerPanel.Controls[i].Location.Y - YSpacingBetweenModInfoControls);
             }
             modsContainerPanel.Controls.RemoveAt(index + 1);
+            ((Control)modInfo).Dispose();
             // The deletion may have removed the trailing blank row, so one is added back if
             // needed.
             AddModInfoControlIfNeeded();
@@ -188,7 +189,9 @@ namespace LantaRa.ModificationUi
                 // lines.Length - 1.
                 for (int i = modsContainerPanel.Controls.Count - 1; i > lines.Length; i--)
                 {
+                    var removedRow = modsContainerPanel.Controls[i];
                     modsContainerPanel.Controls.RemoveAt(i);
+                    removedRow.Dispose();
                 }
                 // Trims the list to match the controls that remain, then re-adds a trailing blank
                 // row if needed.

@@ -86,6 +86,7 @@ namespace LantaRa.Nodes
             // fills the pipe buffer and blocks on its writes.
             string standardOut = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
+            process.Dispose();
 
             return standardOut;
         }
@@ -94,13 +95,16 @@ namespace LantaRa.Nodes
         {
             // The base key is chosen by view, so a 32-bit process can still read the 64-bit
             // registry.
-            RegistryKey registryKey = RegistryKey.OpenBaseKey(registryHive, registryView).OpenSubKey(subKeyString);
-            if (registryKey != null)
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(registryHive, registryView))
+            using (RegistryKey registryKey = baseKey.OpenSubKey(subKeyString))
             {
-                object value = registryKey.GetValue(subKeyValueNameString);
-                if(value != null)
+                if (registryKey != null)
                 {
-                    return value.ToString();
+                    object value = registryKey.GetValue(subKeyValueNameString);
+                    if(value != null)
+                    {
+                        return value.ToString();
+                    }
                 }
             }
 

@@ -15,7 +15,8 @@ namespace LantaRa.ModificationUi
             if (!string.IsNullOrEmpty(config))
             {
                 unimod_t unimodConfig;
-                unimod_t.Deserialize(config, out unimodConfig);
+                if (!unimod_t.Deserialize(config, out unimodConfig))
+                    throw new System.ArgumentException("The modification config could not be read: " + config);
                 modifications = unimodConfig.modifications;
             }
             else

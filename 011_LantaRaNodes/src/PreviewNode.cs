@@ -699,8 +699,8 @@ namespace LantaRa.Nodes
             {
                 System.Collections.Hashtable byonicParams = new System.Collections.Hashtable();
                 var parser = new Kajabity.Tools.Java.JavaPropertyReader(byonicParams);
-                // The stream is not closed here.
-                parser.Parse(new FileStream(byonicParamsPath, FileMode.Open, FileAccess.Read));
+                using (var byonicParamsStream = new FileStream(byonicParamsPath, FileMode.Open, FileAccess.Read))
+                    parser.Parse(byonicParamsStream);
 
                 PDWorkflowCreator.Create(GetByonicWorkflowTemplateFilepath(), suggestedWorkflowFilename,
                               PopulatePDByonicNodeParamsOverwrite(byonicParams),

@@ -30,14 +30,14 @@ namespace Common
         };
         static readonly string TypeErrMessage = ": this type is only available in Byonic since version ";
         /// <summary>
-        /// Numeric codes used by versions before 4.1. Both 1 and 2 map to HCD, so CID written as 1
-        /// reads back as HCD. Any unknown code, including 0 and negatives, falls back to CID.
+        /// Numeric codes used by versions before 4.1, the reverse of ConvertToInt. Any unknown
+        /// code, including 0 and negatives, falls back to CID.
         /// </summary>
         static ByonicMachineType ConvertFromInt(int machineType)
         {
             switch (machineType)
             {
-                case  1:
+                case  1: return ByonicMachineType.CID;
                 case  2: return ByonicMachineType.HCD;
                 case  3 :return ByonicMachineType.ETD;
                 case  4: return ByonicMachineType.EThcD;

@@ -152,13 +152,13 @@ namespace LantaRa.Nodes
             // Retention time is scaled by 60 to seconds. For example, 12.5 becomes 750.
             var retentionTimeSeconds = spectrum.Header.RetentionTimes[0] * 60;
             file.WriteLine("RTINSECONDS=" + retentionTimeSeconds.ToString(CultureInfo.InvariantCulture));
-            file.WriteLine("PEPMASS=" + spectrum.Precursor.MonoisotopicPeakCentroids[0].Position);
+            file.WriteLine("PEPMASS=" + spectrum.Precursor.MonoisotopicPeakCentroids[0].Position.ToString(CultureInfo.InvariantCulture));
             // The charge gets a trailing plus, for example "CHARGE=2+".
             file.WriteLine("CHARGE=" + spectrum.Precursor.Charge + "+");
             
             foreach (var massCentroid in spectrum.PeakCentroids)
             {
-                file.WriteLine(massCentroid.Position + " " + massCentroid.Intensity);
+                file.WriteLine(massCentroid.Position.ToString(CultureInfo.InvariantCulture) + " " + massCentroid.Intensity.ToString(CultureInfo.InvariantCulture));
             }
             
             file.WriteLine("END IONS");

@@ -11,8 +11,8 @@ namespace LantaRa.Nodes
 
         /// <summary>
         /// Replaces any earlier content. Lines starting with # are kept as comments. Other lines
-        /// are kept only if they split into exactly two parts on '=', so blank lines are dropped. A
-        /// repeated key throws from Dictionary.Add.
+        /// are kept only if they hold an '=', which splits them at the first one, so blank lines
+        /// are dropped. A repeated key keeps its last value, as in Java properties files.
         /// </summary>
         public void ReadFromJavaStylePropertiesFile(string filename)
         {
@@ -28,9 +28,9 @@ namespace LantaRa.Nodes
                         _comments.Add(singleLine);
                     else
                     {
-                        var strArray = singleLine.Split('=');
+                        var strArray = singleLine.Split(new[] { '=' }, 2);
                         if (strArray.Length == 2)
-                            _parametersDictionary.Add(strArray[0], UnescapeSpecialChars(strArray[1]));
+                            _parametersDictionary[strArray[0]] = UnescapeSpecialChars(strArray[1]);
                     }
                 }
             }
@@ -98,8 +98,8 @@ namespace LantaRa.Nodes
             for (int i = 0; i < str.Length; i++)
             {
                 // A backslash takes the next character literally, except that \n becomes a
-                // newline.
-                if (str[i] == '\\')
+                // newline. A trailing backslash is kept as it is.
+                if (str[i] == '\\' && i + 1 < str.Length)
                 {
                     i++;
                     if (str[i] == 'n')

@@ -63,7 +63,7 @@ namespace LantaRa.Nodes
 
             using (var command = new SQLiteCommand("PRAGMA table_info('" + tableName?.Replace("'", "''") + "')", sqLiteConnection))
             {
-                var reader = command.ExecuteReader();
+                using (var reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     // Names must match exactly, including case.

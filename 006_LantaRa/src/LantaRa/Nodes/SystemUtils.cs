@@ -58,6 +58,7 @@ namespace LantaRa.Nodes
             // output pipe fills. Only stdout is returned, and the exit code is not looked at.
             string retVal = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
+            process.Dispose();
 
             return retVal;
         }
@@ -68,12 +69,15 @@ namespace LantaRa.Nodes
         /// </summary>
         public static string GetRegistryKeyValue(RegistryView registryView, RegistryHive registryHive, string subKeyString, string subKeyValueNameString)
         {
-            var regByonic = RegistryKey.OpenBaseKey(registryHive, registryView).OpenSubKey(subKeyString);
-            if (regByonic != null)
+            using (var baseKey = RegistryKey.OpenBaseKey(registryHive, registryView))
+            using (var regByonic = baseKey.OpenSubKey(subKeyString))
             {
-                var installPath = regByonic.GetValue(subKeyValueNameString);
-                if (installPath != null)
-                    return installPath.ToString();
+                if (regByonic != null)
+                {
+                    var installPath = regByonic.GetValue(subKeyValueNameString);
+                    if (installPath != null)
+                        return installPath.ToString();
+                }
             }
 
             return null;
@@ -97,6 +101,9 @@ namespace LantaRa.Nodes
             try
             {
                 LaunchExeAndWaitForExit(shortcutExePaht, argumentList);
+                // The helper's exit code is not returned, so a missing link marks its failure.
+                if (!File.Exists(link))
+                    throw new FileNotFoundException(link);
             }
             catch
             {
