@@ -29,13 +29,13 @@ namespace LantaRa.ModificationUi
         public string ToByonicString()
         {
             // No escaping is applied, so a path containing a closing bracket would not round-trip.
-            return "[file:///" + FilePath + "]";
+            return "[" + Common.Globals.GlycanDbTag + FilePath + "]";
         }
 
         public static string ParseFilePathFromByonicString(string str)
         {
-            int i = str.IndexOf("file:///", StringComparison.Ordinal);
-            return i < 0 ? null : Common.Utils.RemoveSurroundingBrackets(str.Remove(i, "file:///".Length));
+            int i = str.IndexOf(Common.Globals.GlycanDbTag, StringComparison.Ordinal);
+            return i < 0 ? null : Common.Utils.RemoveSurroundingBrackets(str.Remove(i, Common.Globals.GlycanDbTag.Length));
         }
     }
 }

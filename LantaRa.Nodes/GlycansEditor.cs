@@ -55,9 +55,9 @@ namespace LantaRa.Nodes
         /// </summary>
         private string GetGlycanDatabasesConcatenated()
         {
-            var glycanDatabses = m_commonProvider.ServerDomainObjectCollectionHolder.GetData<string>("Byonic/GlycanDatabases");
+            var glycanDatabases = m_commonProvider.ServerDomainObjectCollectionHolder.GetData<string>(GlobalConstants.ByonicGlycanDatabases);
             var specificGlycanDatabases = "|";
-            foreach(var db in glycanDatabses)
+            foreach(var db in glycanDatabases)
                 specificGlycanDatabases += db + "|";
             return specificGlycanDatabases;
         }

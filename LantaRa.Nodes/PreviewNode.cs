@@ -741,7 +741,7 @@ namespace LantaRa.Nodes
                 overwriteParams.Add("RecalCoeffs", StringUtils.SetTagContents(byonicParams["recal_coeffs"].ToString(), "MSMS_data_file", spectraFileNames));  // delimiter must match that set in Byonic node (;).  Also, Byonic node just writes out the tag contents that matches the original .raw file name, and if none are found, it writes an error message to the Excite log.
             // Always added, even without recal_coeffs, so the suggested workflow records which
             // input files the recalibration belongs to.
-            overwriteParams.Add("DoNotEdit", "Recalibration specific for: " + spectraFileNames);
+            overwriteParams.Add("DoNotEdit", GlobalConstants.RecalibrationRestrictedToLabel + spectraFileNames);
 
             return overwriteParams;
         }

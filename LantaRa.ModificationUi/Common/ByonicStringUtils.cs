@@ -116,7 +116,7 @@ namespace LantaRa.ModificationUi.Common
             for(int i = 0; i < lines.Length; i++)
             {
                 // The line must match the separator exactly, with no surrounding spaces.
-                if(lines[i] == "% Custom modification text below")
+                if(lines[i] == Globals.CustomModTextSeparator)
                 {
                     index = i;
                     foundString = true;

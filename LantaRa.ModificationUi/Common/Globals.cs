@@ -7,8 +7,8 @@ namespace LantaRa.ModificationUi.Common
         public const string GlycanDbTag = "file:///";
 
         /// <summary>
-        /// Same literal as the one matched in
-        /// ByonicStringUtils.SeparateUITextVsFineControlSyntaxText; the two must stay equal.
+        /// The line at which ByonicStringUtils.SeparateUITextVsFineControlSyntaxText splits the
+        /// text.
         /// </summary>
         public const string CustomModTextSeparator = "% Custom modification text below";
 
