@@ -128,7 +128,7 @@ namespace LantaRa.ModificationUi
             // Offsets by the current scroll position, because Location in an AutoScroll panel is
             // relative to the visible area. At scroll 0, row 2 sits at Y = 6 + 20 + 2 * 30 = 86.
             newInfo.Location = new Point(XStart - modsContainerPanel.HorizontalScroll.Value, YStart + YSpacingBetweenHeaderAndModInfoControls + _byonicModificationList.Count * YSpacingBetweenModInfoControls - modsContainerPanel.VerticalScroll.Value);
-            var newModInfo = (IModificationInfo)(object)newInfo;
+            var newModInfo = (IModificationInfo)newInfo;
             newModInfo.Changed += ModInfoChanged;
             modsContainerPanel.Controls.Add(newInfo);
             _byonicModificationList.Add(new ByonicModificationInfoAndString{ModificationInfo = newModInfo, ByonicString = byonicString});

@@ -36,10 +36,10 @@ namespace LantaRa.Nodes
             if (context.Instance != null && (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService)) != null)
             {
                 var form = new PeakFilteringForm();
-                var tipText = ((StringParameter)m_parameter).Value;
+                var peakFilteringText = ((StringParameter)m_parameter).Value;
                 // The value is one string, so the join yields it unchanged. The form edits the
                 // text as is.
-                form.PeakFilteringText = string.Join(Environment.NewLine, tipText);
+                form.PeakFilteringText = string.Join(Environment.NewLine, peakFilteringText);
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     value = form.PeakFilteringText;

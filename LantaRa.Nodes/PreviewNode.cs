@@ -343,8 +343,7 @@ namespace LantaRa.Nodes
             if (previewSubExecutionDirectories.Length == 0)
                 return "";
 
-            string previewExecutionResultDirectory = previewSubExecutionDirectories[0];
-            return previewExecutionResultDirectory; // there should be only one folder created for psms/proteins
+            return previewSubExecutionDirectories[0]; // there should be only one folder created for psms/proteins
         }
 
         private string GetPreviewResultFilePath(string extension)
@@ -361,8 +360,7 @@ namespace LantaRa.Nodes
             if (matchingFiles.Length == 0)
                 return "";
 
-            string escapedPreviewHtmlFilePath = matchingFiles[0];
-            return escapedPreviewHtmlFilePath; // there should be only one file with this file extension.
+            return matchingFiles[0]; // there should be only one file with this file extension.
         }
 
         private string GetMgfFilePath()

@@ -38,11 +38,11 @@ namespace LantaRa.Nodes
             var list = new List<double>();
             foreach (var s in str.Split(separator))
             {
-                double i;
+                double d;
                 // Unparseable fields become 0, so the count matches the field count. With ',' as
                 // separator, "1.5,,x" gives [1.5, 0, 0]. Uses the current culture.
-                double.TryParse(s, out i);
-                list.Add(i);
+                double.TryParse(s, out d);
+                list.Add(d);
             }
 
             return list;

@@ -70,13 +70,13 @@ namespace LantaRa.Nodes
         public static string GetRegistryKeyValue(RegistryView registryView, RegistryHive registryHive, string subKeyString, string subKeyValueNameString)
         {
             using (var baseKey = RegistryKey.OpenBaseKey(registryHive, registryView))
-            using (var regByonic = baseKey.OpenSubKey(subKeyString))
+            using (var registryKey = baseKey.OpenSubKey(subKeyString))
             {
-                if (regByonic != null)
+                if (registryKey != null)
                 {
-                    var installPath = regByonic.GetValue(subKeyValueNameString);
-                    if (installPath != null)
-                        return installPath.ToString();
+                    var value = registryKey.GetValue(subKeyValueNameString);
+                    if (value != null)
+                        return value.ToString();
                 }
             }
 
@@ -94,13 +94,13 @@ namespace LantaRa.Nodes
             //Resolve shortcut file .
             var shortcutProgramPath = "LantaRa.CreateShortcut.exe";
             // The helper executable must sit beside this assembly.
-            var shortcutExePaht = Path.Combine(directoryName, shortcutProgramPath);
+            var shortcutExePath = Path.Combine(directoryName, shortcutProgramPath);
 
             var argumentList = new List<string> { "-l", link, "-t", targetPath };
 
             try
             {
-                LaunchExeAndWaitForExit(shortcutExePaht, argumentList);
+                LaunchExeAndWaitForExit(shortcutExePath, argumentList);
                 // The helper's exit code is not returned, so a missing link marks its failure.
                 if (!File.Exists(link))
                     throw new FileNotFoundException(link);

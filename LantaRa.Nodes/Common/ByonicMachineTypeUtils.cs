@@ -88,13 +88,11 @@ namespace Common
         }
         public static string DescriptionFromInt(int machineType)
         {
-            var description = new ByonicMachineTypeMeta( ConvertFromInt(machineType));
-            return description.Description;
+            return new ByonicMachineTypeMeta( ConvertFromInt(machineType)).Description;
         }
         public static string DescriptionFromString(string machineType)
         {
-            var description = new ByonicMachineTypeMeta(ConvertFromString(machineType));
-            return description.Description;
+            return new ByonicMachineTypeMeta(ConvertFromString(machineType)).Description;
         }
         /// <summary>
         /// Throws if the method was introduced in a later version than byonicVersion. The
@@ -169,8 +167,7 @@ namespace Common
             {
                 return ConvertToInt(byonicMachineType).ToString();
             }
-            var description = new ByonicMachineTypeMeta(byonicMachineType);
-            return description.Id;
+            return new ByonicMachineTypeMeta(byonicMachineType).Id;
         }
 
         /// <summary>
